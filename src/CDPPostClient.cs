@@ -84,7 +84,7 @@ namespace Kingdee.BOS.IK3Cloud.ServiceFacade.KDServiceClient
 
     public class CDPServiceClient
     {
-        string Url { get; set; }
+        public string Url { get; set; }
 
         long KDID { get; set; }
 

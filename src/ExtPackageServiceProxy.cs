@@ -14,8 +14,8 @@ namespace Kingdee.BOS.IK3Cloud.ServiceFacade.KDServiceClient
             // instance.
             this.HostURL = IK3CloudClientProxyFactory.IK3CloudServiceUrl;
 
-            this.SessionModel = Kingdee.BOS.ServiceFacade.KDServiceClient.SessionModel.NoSession;
-            this.Format = Kingdee.BOS.ServiceFacade.MessageFormats.Json;
+            this.SessionModel = CDP.SessionModel.NoSession;
+            this.Format = CDP.MessageFormats.Json;
         }
         /// <summary>
         /// 需要完成对服务名称的定义。注意：它依赖于对后续的网关路由的配置

@@ -12,8 +12,8 @@ namespace Kingdee.BOS.IK3Cloud.ServiceFacade.KDServiceClient
             // instance.
             this.HostURL = IK3Cloud.ServiceFacade.KDServiceClient.IK3CloudClientProxyFactory.IK3CloudServiceUrl;
 
-            this.SessionModel = Kingdee.BOS.ServiceFacade.KDServiceClient.SessionModel.NoSession;
-            this.Format = Kingdee.BOS.ServiceFacade.MessageFormats.Json;
+            this.SessionModel = CDP.SessionModel.NoSession;
+            this.Format = CDP.MessageFormats.Json;
         }
         protected override void OnSetServiceName()
         {
@@ -81,7 +81,7 @@ namespace Kingdee.BOS.IK3Cloud.ServiceFacade.KDServiceClient
         /// <returns></returns>
         public string GetResUri(string resKey)
         {
-            return this.ExecuteService<string>(resKey);
+            return this.ExecuteService<string>("GetResUri", resKey);
         }
         #endregion
     }
