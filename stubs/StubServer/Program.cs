@@ -47,6 +47,9 @@ namespace StubServer
             listener.Close();
         }
 
+        /// <summary>
+        /// Runs the server until the process ends: [PORT (default 8090)] [--et-off].
+        /// </summary>
         public static void Main(string[] args)
         {
             int port = args.Length > 0 && int.TryParse(args[0], out int given) ? given : 8090;
