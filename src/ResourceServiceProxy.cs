@@ -55,11 +55,11 @@ namespace Kingdee.BOS.IK3Cloud.ServiceFacade.KDServiceClient
         /// <param name="localFileName"></param>
         private void LoadFile(WebRequest client, string localFileName)
         {
-            // A failed response throws here, before the local file is opened or truncated.
-            WebResponse response = client.GetResponse();
-            System.IO.Stream stream = response.GetResponseStream();
             byte[] buff = new byte[1024];
             int c = 0; // 实际读取的字节数
+            // A failed response throws here, before the local file is opened or truncated.
+            using (WebResponse response = client.GetResponse())
+            using (System.IO.Stream stream = response.GetResponseStream())
             // FileMode.Create overwrites an existing file, so a read failure mid-loop leaves a
             // partial file behind.
             using (System.IO.BinaryWriter fw = new System.IO.BinaryWriter(System.IO.File.Open(localFileName, System.IO.FileMode.Create,

@@ -88,13 +88,13 @@ namespace Kingdee.BOS.IK3Cloud.ServiceFacade.KDServiceClient.CDP
                 return proxy.Serialize(obj);
             }
             var ptype = obj.GetType();
-            // Enums, primitives, decimal and DateTime are sent as ToString text in the current
-            // culture. For example, 1.5m becomes "1,5" under a comma-decimal culture. Deserialize
-            // parses them back with the same culture-dependent Parse calls.
+            // Enums, primitives and decimal are sent as ToString text in the current culture. For
+            // example, 1.5m becomes "1,5" under a comma-decimal culture. Deserialize parses them
+            // back with the same culture-dependent Parse calls. DateTime goes as round-trip text.
             if (ptype.IsEnum) return obj.ToString();
             if (ptype.IsPrimitive) return obj.ToString();
             if (ptype == typeof(decimal)) return obj.ToString();
-            if (ptype == typeof(DateTime)) return obj.ToString();
+            if (ptype == typeof(DateTime)) return ((DateTime)obj).ToString("o");
 
             if (obj is string)
             {
@@ -149,8 +149,9 @@ namespace Kingdee.BOS.IK3Cloud.ServiceFacade.KDServiceClient.CDP
             if (type == typeof(float)) return float.Parse(content);
             if (type == typeof(double)) return double.Parse(content);
             if (type == typeof(long)) return long.Parse(content);
+            if (type == typeof(char)) return char.Parse(content);
 
-            if (type == typeof(DateTime)) return DateTime.Parse(content);
+            if (type == typeof(DateTime)) return DateTime.Parse(content, null, System.Globalization.DateTimeStyles.RoundtripKind);
             if (type == typeof(decimal)) return decimal.Parse(content);
             if (type == typeof(bool)) return bool.Parse(content);
             return proxy.Deserialize(content, type);

@@ -19,6 +19,10 @@ namespace ServiceClient.Tests
             Assert.Equal(42, proxy.Deserialize(proxy.Serialize(42), typeof(int)));
             Assert.Equal(SessionModel.NoSession, proxy.Deserialize(proxy.Serialize(SessionModel.NoSession), typeof(SessionModel)));
             Assert.Equal("text", proxy.Deserialize(proxy.Serialize("text"), typeof(string)));
+            var time = new DateTime(2026, 12, 14, 8, 30, 15, 250, DateTimeKind.Utc);
+            var back = (DateTime)proxy.Deserialize(proxy.Serialize(time), typeof(DateTime));
+            Assert.Equal(time, back);
+            Assert.Equal(DateTimeKind.Utc, back.Kind);
         }
 
         [Fact]
