@@ -6,14 +6,14 @@ namespace Kingdee.BOS.IK3Cloud.ServiceFacade.KDServiceClient
     /// </summary>
     public static class MsgPostClient
     {
-        static string gService = "messagecenter/getmessagebylasttime";
-        static string sService = "messagecenter/savemessage";
-        static string gphService = "messagecenter/getperhismessage";
-        static string uService = "messagecenter/updatemessageById";
-        static string gMsgPushPara = "MessagePara/getmsgpushpara";
-        static string uMsgPushPara = "MessagePara/updatemsgpushpara";
+        static string getMsgInfoUrl = "messagecenter/getmessagebylasttime";
+        static string sendMsgInfoUrl = "messagecenter/savemessage";
+        static string getPerHisMsgInfoUrl = "messagecenter/getperhismessage";
+        static string updatePerMsgInfoUrl = "messagecenter/updatemessageById";
+        static string getMsgPushParaUrl = "MessagePara/getmsgpushpara";
+        static string updateMsgPushParaUrl = "MessagePara/updatemsgpushpara";
 
-        static string EventTracking
+        static string MessageCenter
         {
             // This is read on every call, so MicroServiceUrlMSG must be set before the first
             // request. If it is null, the URL starts with "/message/".
@@ -22,7 +22,7 @@ namespace Kingdee.BOS.IK3Cloud.ServiceFacade.KDServiceClient
 
         public static CdpHttpResponse<T> GetHttpResponse<T>(string methodName, params string[] Jsonstr)
         {
-            string Url = EventTracking + methodName;
+            string Url = MessageCenter + methodName;
 
             var result = CDPPostClient.CDPPostRequest<T>(Url, Jsonstr);
 
@@ -32,33 +32,33 @@ namespace Kingdee.BOS.IK3Cloud.ServiceFacade.KDServiceClient
         public static CdpHttpResponse<string> GetMsgInfo(string JsonStr, string lastTime)
         {
             // The last time is sent as a second string after the JSON, in that order.
-            return GetHttpResponse<string>(gService, JsonStr, lastTime);
+            return GetHttpResponse<string>(getMsgInfoUrl, JsonStr, lastTime);
         }
 
         public static CdpHttpResponse<string> SendMsgInfo(string JsonStr)
         {
-            return GetHttpResponse<string>(sService, JsonStr);
+            return GetHttpResponse<string>(sendMsgInfoUrl, JsonStr);
         }
 
         public static CdpHttpResponse<string> GetPerHisMsgInfo(string JsonStr)
         {
-            return GetHttpResponse<string>(gphService, JsonStr);
+            return GetHttpResponse<string>(getPerHisMsgInfoUrl, JsonStr);
         }
 
         public static CdpHttpResponse<string> UpdatePerMsgInfo(string JsonStr, int state)
         {
             // The state is sent as decimal text after the JSON. For example, 2 becomes "2".
-            return GetHttpResponse<string>(uService, JsonStr, state.ToString());
+            return GetHttpResponse<string>(updatePerMsgInfoUrl, JsonStr, state.ToString());
         }
 
         public static CdpHttpResponse<string> GetMsgPushPara(string JsonStr)
         {
-            return GetHttpResponse<string>(gMsgPushPara, JsonStr);
+            return GetHttpResponse<string>(getMsgPushParaUrl, JsonStr);
         }
 
         public static CdpHttpResponse<string> UpdateMsgPushPara(string JsonStr)
         {
-            return GetHttpResponse<string>(uMsgPushPara, JsonStr);
+            return GetHttpResponse<string>(updateMsgPushParaUrl, JsonStr);
         }
     }
 }
