@@ -1,16 +1,17 @@
+using Kingdee.BOS.IK3Cloud.ServiceFacade.Contract;
 using Kingdee.BOS.ServiceFacade.KDServiceClientFx;
 using System;
 using System.Net;
 
 namespace Kingdee.BOS.IK3Cloud.ServiceFacade.KDServiceClient
 {
-    public class ResourceServiceProxy : RouterServiceProxy, IK3Cloud.ServiceFacade.Contract.IResourceServiceProxy
+    public class ResourceServiceProxy : RouterServiceProxy, IResourceServiceProxy
     {
         public ResourceServiceProxy()
         {
             // The factory URL is read once here, so later changes to it do not affect an existing
             // instance.
-            this.HostURL = IK3Cloud.ServiceFacade.KDServiceClient.IK3CloudClientProxyFactory.IK3CloudServiceUrl;
+            this.HostURL = IK3CloudClientProxyFactory.IK3CloudServiceUrl;
 
             this.SessionModel = CDP.SessionModel.NoSession;
             this.Format = CDP.MessageFormats.Json;
