@@ -62,9 +62,7 @@ namespace Kingdee.BOS.IK3Cloud.ServiceFacade.KDServiceClient
 
                 // An empty reply body can deserialize to null, and that null is returned as is,
                 // not turned into a failure result.
-                var entity = JsonConvert.DeserializeObject<CdpHttpResponse<T>>(result);
-
-                return entity;
+                return JsonConvert.DeserializeObject<CdpHttpResponse<T>>(result);
             }
             catch (Exception ex)
             {
@@ -111,9 +109,7 @@ namespace Kingdee.BOS.IK3Cloud.ServiceFacade.KDServiceClient
                 var cdpHttpClient = new CdpHttpClient(Url, KDID, AccToken, json);
                 var result = cdpHttpClient.DoPost();
 
-                var entity = JsonConvert.DeserializeObject<CdpHttpResponse<T>>(result);
-
-                return entity;
+                return JsonConvert.DeserializeObject<CdpHttpResponse<T>>(result);
             }
             catch (Exception ex)
             {

@@ -24,9 +24,7 @@ namespace Kingdee.BOS.IK3Cloud.ServiceFacade.KDServiceClient
 
             // The array always holds exactly one string. With no JSON, that element is null and
             // the array is not empty.
-            var result = CDPPostClient.CDPPostRequest<T>(Url, new string[] { Jsonstr });
-
-            return result;
+            return CDPPostClient.CDPPostRequest<T>(Url, new string[] { Jsonstr });
         }
 
         public static CdpHttpResponse<string> SendETInfo(string JsonStr)

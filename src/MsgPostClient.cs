@@ -24,9 +24,7 @@ namespace Kingdee.BOS.IK3Cloud.ServiceFacade.KDServiceClient
         {
             string Url = MessageCenter + methodName;
 
-            var result = CDPPostClient.CDPPostRequest<T>(Url, Jsonstr);
-
-            return result;
+            return CDPPostClient.CDPPostRequest<T>(Url, Jsonstr);
         }
 
         public static CdpHttpResponse<string> GetMsgInfo(string JsonStr, string lastTime)
