@@ -1,4 +1,3 @@
-using Kingdee.BOS.IK3Cloud.ServiceFacade.KDServiceClient.CDP;
 using System;
 using System.Text;
 
@@ -114,8 +113,7 @@ namespace Kingdee.BOS.IK3Cloud.ServiceFacade.KDServiceClient.CDP
         {
             // Every supported format yields a new JsonFormatterProxy, and compressed and
             // urlform_encode are forwarded to it. No instance is cached or shared.
-            var r = new JsonFormatterProxy(encoding, compressed, urlform_encode);
-            return r;
+            return new JsonFormatterProxy(encoding, compressed, urlform_encode);
         }
         /// <summary>
         /// 创建和抛出异常。
@@ -127,8 +125,7 @@ namespace Kingdee.BOS.IK3Cloud.ServiceFacade.KDServiceClient.CDP
         {
             // The message records the static EnabledBinary and KDSVCDefaultFormat values as they
             // are when the failure happens.
-            var defaultValue = "持久化系统中找不到指定的数据格式{0}. EnabledKDSVCBinary={1}, KDSVCDefaultFormat={2}.";
-            throw new Exception(string.Format(defaultValue, format, EnabledBinary, KDSVCDefaultFormat));
+            throw new Exception(string.Format("持久化系统中找不到指定的数据格式{0}. EnabledKDSVCBinary={1}, KDSVCDefaultFormat={2}.", format, EnabledBinary, KDSVCDefaultFormat));
         }
     }
 }

@@ -1,4 +1,3 @@
-using Kingdee.BOS.IK3Cloud.ServiceFacade.KDServiceClient.CDP;
 using System;
 using System.Text;
 namespace Kingdee.BOS.IK3Cloud.ServiceFacade.KDServiceClient.CDP
@@ -102,7 +101,7 @@ namespace Kingdee.BOS.IK3Cloud.ServiceFacade.KDServiceClient.CDP
                 // instance's encoding and then encoded. Deserialize reverses both steps.
                 if (proxy.RequireEncoding)
                 {
-                    return proxy.Encoder.Encoding(encoding.GetBytes((obj.ToString())));
+                    return proxy.Encoder.Encoding(encoding.GetBytes(obj.ToString()));
                 }
                 return obj.ToString();
             }
